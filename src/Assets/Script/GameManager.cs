@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
         }
         else if (name == "Retry")
         {
-            Application.LoadLevel(Application.loadedLevel - 2);//Procud retry the same level by loading previous scene
+            Application.LoadLevel(Application.loadedLevel - 1);//Procud retry the same level by loading previous scene
         }
         else if (name == "Home")
         {
