@@ -38,7 +38,7 @@ public class GameTests : Play
         PlayLevel(0);
         Run("ControlsHandling " + choice);
         Assert.Equal(choice, DataStorage.SteeringSelection());
-        Assert.Equal(controls, string.Join(" ", new[] { "Pedals", "StartBtn", "LeftBtn", "RightBtn", "DragSurface", "SteeringWheel" }.Skip(1).Where(Active)));
+        Assert.Equal(controls, string.Join(" ", new[] { "StartBtn", "LeftBtn", "RightBtn", "DragSurface", "SteeringWheel" }.Where(Active)));
         Assert.Equal("pressed" + choice, Sprite("SteeringBtn" + choice));
     }
 
@@ -46,7 +46,7 @@ public class GameTests : Play
     public void Pause_stops_time_and_sound_until_resume()
     {
         PlayLevel(0);
-        Run("ControlsHandling Pause", "wait 5");
+        Run("ControlsHandling Pause");
         var time = Text("Timer");
         Assert.True(Active("Pause") && Source("Sound").mute);
         Run("wait 5");
