@@ -7,7 +7,7 @@ public class GameManager : MonoBehaviour
     //All the variable,
     #region
     public RandomIconsHandling random_icon;
-    private VehicleControl vc;
+    private VehicleControl vehicle_control;
     private SoundManager sound_manager;
     private TimeSystem time_system;
     #endregion
@@ -23,7 +23,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        vc = GetComponent<VehicleControl>();        //Retriving script via Getcomponent
+        vehicle_control = GetComponent<VehicleControl>();        //Retriving script via Getcomponent
         sound_manager = GetComponent<SoundManager>();
         time_system = GetComponent<TimeSystem>();
 
@@ -62,7 +62,7 @@ public class GameManager : MonoBehaviour
     //Gamemanaer event that switch the gameplay game controls between arrows and steering
     void ControlSwitching(int input_choice)
     {
-        vc.input_choice = input_choice;
+        vehicle_control.input_choice = input_choice;
         for (int i = 1; i < 6; i++)
         {
             if (input_choice == (int)SteeringInput.Buttons && i < 4)
@@ -292,7 +292,7 @@ public class GameManager : MonoBehaviour
     #region
     public void RewardedPanel()
     {
-        vc.StopInput(1);//stops gameinput vehicle gameplay on
+        vehicle_control.StopInput(1);//stops gameinput vehicle gameplay on
         time_system.TimeStopResume(false);//stops timer in game 
         sound_manager.MusicHandling(false);//turn off the game music
         sound_manager.SoundHandling(false);//turn off game sound
@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour
     {
         time_system.ResetTime(120f);//specified time for the rewarded video 
         PanelsHandling(1, false);//close the video ad dialogue
-        vc.StopInput(0);//resume game play after video comnpletion
+        vehicle_control.StopInput(0);//resume game play after video comnpletion
         sound_manager.MusicHandling(true);//turn on game music in game
         sound_manager.SoundHandling(true);//turn on game sound in game
     }
