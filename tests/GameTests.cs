@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 12 to 21 of shared/JOBS.md: the game scene, reached from the main menu
+// The game scene, reached from the main menu
 public class GameTests : Play
 {
-    [Fact]//job 12
+    [Fact]
     public void Start_shows_the_level_and_resets_the_game_state()
     {
         DataStorage.SteeringSelection(1);
@@ -19,7 +19,7 @@ public class GameTests : Play
         Assert.False(DataStorage.game_end);
     }
 
-    [Fact]//job 12, the construct-road vehicle as a level would set it
+    [Fact]//the construct-road vehicle as a level would set it
     public void Construct_road_vehicle_gets_the_road_controls()
     {
         DataStorage.current_vehicle = (int)SelectedVehicle.ConstId;
@@ -28,7 +28,7 @@ public class GameTests : Play
         Assert.True(Active("Road"));
     }
 
-    [Theory]//job 13, the three steering modes
+    [Theory]//the three steering modes
     [InlineData(0, "StartBtn LeftBtn RightBtn")]
     [InlineData(1, "StartBtn SteeringWheel")]
     [InlineData(2, "DragSurface")]
@@ -42,7 +42,7 @@ public class GameTests : Play
         Assert.Equal("pressed" + choice, Sprite("SteeringBtn" + choice));
     }
 
-    [Fact]//job 14
+    [Fact]
     public void Pause_stops_time_and_sound_until_resume()
     {
         PlayLevel(0);
@@ -56,7 +56,7 @@ public class GameTests : Play
         Assert.NotEqual(time, Text("Timer"));
     }
 
-    [Fact]//job 15
+    [Fact]
     public void Retry_home_and_next_load_their_scenes()
     {
         PlayLevel(0);
@@ -69,7 +69,7 @@ public class GameTests : Play
         Assert.Equal((0, 1f), (Application.loadedLevel, Time.timeScale));
     }
 
-    [Fact]//job 16: the first time out offers the video, Watch gives 120 s, the second time out ends the game
+    [Fact]//the first time out offers the video, Watch gives 120 s, the second time out ends the game
     public void Time_out_offers_a_video_then_ends_the_game()
     {
         PlayLevel(0);
@@ -85,7 +85,7 @@ public class GameTests : Play
         Assert.True(Active("GameOver") && DataStorage.game_end);
     }
 
-    [Fact]//job 16
+    [Fact]
     public void VideoCancel_ends_in_game_over()
     {
         PlayLevel(0);
@@ -93,7 +93,7 @@ public class GameTests : Play
         Assert.True(Active("GameOver") && !Active("VideoOffer"));
     }
 
-    [Fact]//job 17
+    [Fact]
     public void Game_over_shows_the_missed_task_and_plays_the_fail_sound()
     {
         PlayLevel(2);
@@ -105,7 +105,7 @@ public class GameTests : Play
         Assert.True(DataStorage.game_end);
     }
 
-    [Fact]//job 17: only the highest level unlocks the next
+    [Fact]//only the highest level unlocks the next
     public void Completing_the_highest_level_unlocks_the_next_once()
     {
         PlayLevel(2);
@@ -116,7 +116,7 @@ public class GameTests : Play
         Assert.Equal(3, DataStorage.Level());
     }
 
-    [Fact]//job 17
+    [Fact]
     public void Completing_the_last_level_shows_the_end_credits()
     {
         PlayLevel(9);
@@ -126,7 +126,7 @@ public class GameTests : Play
         Assert.Equal(9, DataStorage.Level());
     }
 
-    [Fact]//job 17: after a tutorial level, until rated
+    [Fact]//after a tutorial level, until rated
     public void Tutorial_level_asks_for_a_rating_until_rated()
     {
         PlayLevel(1);
@@ -140,7 +140,7 @@ public class GameTests : Play
         Assert.False(Active("Rating"));
     }
 
-    [Fact]//job 18
+    [Fact]
     public void Report_shows_its_type_and_shape_until_checked()
     {
         PlayLevel(0);
@@ -152,7 +152,7 @@ public class GameTests : Play
         Assert.True(!Active("Report") && Active("TaskText") && Active("TaskControls"));
     }
 
-    [Fact]//job 19
+    [Fact]
     public void Controls_switch_on_call_and_a_slider_takes_its_value()
     {
         PlayLevel(0);
@@ -162,7 +162,7 @@ public class GameTests : Play
         Assert.Equal(30f, Find("BoomSlider").GetComponent<Slider>().value);
     }
 
-    [Fact]//job 20
+    [Fact]
     public void Drill_draws_a_skid_on_a_repair_patch_until_it_leaves()
     {
         PlayLevel(0);
@@ -172,7 +172,7 @@ public class GameTests : Play
         Assert.All(points, p => Assert.Equal(new Vector3(0.5f, 1.1f, 2f), p));
     }
 
-    [Fact]//job 20: other tags, and the ended game
+    [Fact]//other tags, and the ended game
     public void Drill_does_nothing_for_other_tags_or_once_the_game_ended()
     {
         PlayLevel(0);
@@ -180,7 +180,7 @@ public class GameTests : Play
         Assert.Null(Find("Skid(Clone)"));
     }
 
-    [Fact]//job 21
+    [Fact]
     public void Loader_bar_turns_a_twentieth_of_the_way_to_its_slider_each_frame()
     {
         PlayLevel(0);

@@ -4,10 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 11 of shared/JOBS.md: main menu, level selection and loading
+// Main menu, level selection and loading
 public class MenuTests : Play
 {
-    [Fact]//job 1, with DataStorage made from its prefab only once across a return to the main menu
+    [Fact]//with DataStorage made from its prefab only once across a return to the main menu
     public void Start_takes_saved_settings_and_makes_storage_once()
     {
         DataStorage.SoundVolume(0.6f);
@@ -19,7 +19,7 @@ public class MenuTests : Play
         Assert.Equal("unpressed0 unpressed1 pressed2", Buttons());
     }
 
-    [Fact]//job 2
+    [Fact]
     public void Exit_changes_icons_until_cancel_and_quit_ends()
     {
         Run("ControlsHandling Exit", "wait 1");
@@ -34,7 +34,7 @@ public class MenuTests : Play
         Assert.Equal((true, 0), (Application.quit, Application.loadedLevel));
     }
 
-    [Theory]//job 3
+    [Theory]
     [InlineData("Help")]
     [InlineData("Setting")]
     public void Help_and_setting_open_the_settings(string button)
@@ -43,7 +43,7 @@ public class MenuTests : Play
         Assert.True(Active("SettingDialog"));
     }
 
-    [Fact]//job 4
+    [Fact]
     public void Steering_choice_is_saved_and_pressed()
     {
         Run("ControlsHandling 1");
@@ -51,7 +51,7 @@ public class MenuTests : Play
         Assert.Equal("unpressed0 pressed1 unpressed2", Buttons());
     }
 
-    [Fact]//job 5
+    [Fact]
     public void Sliders_save_and_set_the_volumes()
     {
         Run("slider MusicSlider 0.4", "slider SoundSlider 0.2");
@@ -59,14 +59,14 @@ public class MenuTests : Play
         Assert.Equal((0.4f, 0.2f), (Source("Music").volume, Source("Sound").volume));
     }
 
-    [Fact]//job 6
+    [Fact]
     public void Moreapp_and_rate_us_open_the_store_pages()
     {
         Run("ControlsHandling Moreapp", "ControlsHandling RateUs");
         Assert.Matches("more apps page(.|\n)*rate us page", Log);
     }
 
-    [Fact]//job 7, through the host's own input loop
+    [Fact]//through the host's own input loop
     public void Play_opens_level_selection_and_remove_ads_hides_its_button()
     {
         Run("RemoveAds");
@@ -77,7 +77,7 @@ public class MenuTests : Play
         Assert.Contains("  Level0 sprite=level_pressed0", Log);
     }
 
-    [Fact]//job 8
+    [Fact]
     public void Level_selection_opens_levels_up_to_the_highest()
     {
         DataStorage.Level(3);
@@ -90,7 +90,7 @@ public class MenuTests : Play
         Assert.Equal((-300f, 0.5f), (Find("Panel").transform.localPosition.x, Source("Music").volume));
     }
 
-    [Fact]//job 9: an open level, the next locked one by video, one further on; then Select with nothing chosen
+    [Fact]//an open level, the next locked one by video, one further on; then Select with nothing chosen
     public void LevelSelect_presses_unlocks_by_video_or_selects_nothing()
     {
         DataStorage.Level(3);
@@ -104,7 +104,7 @@ public class MenuTests : Play
         Assert.Equal((4, 1), (DataStorage.Level(), Application.loadedLevel));
     }
 
-    [Fact]//job 10
+    [Fact]
     public void Select_stores_the_level_and_back_returns()
     {
         DataStorage.Level(2);
@@ -114,7 +114,7 @@ public class MenuTests : Play
         Assert.Equal((1, 2), (DataStorage.current_level, Application.loadedLevel));
     }
 
-    [Fact]//job 11, reached by Ok
+    [Fact]//reached by Ok
     public void Loading_shows_progress_until_the_game_opens()
     {
         Run("ControlsHandling Play", "ControlsHandling Ok", "wait 0.5");
